@@ -289,11 +289,13 @@ public class personajeMov : MonoBehaviour
 		}
 		
 		
-		// The on-screen keyboard can be null on platforms without one, in which case the name text
-		// is left as it is.
+		// The on-screen keyboard can be null on platforms without one, in which case the name is
+		// typed from the keys.
 		if ( keyboard != null ){
 			text = keyboard.text;
 			textoMesh.text = text;
+		}else {
+			lectorFlash();
 		}
 	}
 	
@@ -341,7 +343,7 @@ public class personajeMov : MonoBehaviour
 					}
 				}
 			}else {
-				if ( Input.mousePosition.x <= (Screen.width / 2) ) {
+				if ( Input.mousePosition.x < (Screen.width / 2) ) {
 					tipoInput = IZQUIERDA;
 				}else {
 					tipoInput = DERECHA;
@@ -719,10 +721,9 @@ public class personajeMov : MonoBehaviour
 		GameObject[] listaMonedas = monedas;
 		for (int total = listaMonedas.Length; num<total; num ++){
 			unaMoneda = listaMonedas[((int) num)];
-			// Floor of a signed difference is negative for anything below or to the left, so every
-			// coin on that side passes; only coins 2 or more units right or above are excluded.
-			if ( Mathf.Floor( unaMoneda.transform.position.x - transform.position.x ) < 2 ) {
-				if ( Mathf.Floor( unaMoneda.transform.position.y - transform.position.y ) < 2 ) {
+			// Only coins less than 2 units away on both axes, on either side, are pulled.
+			if ( Mathf.Floor( Mathf.Abs( unaMoneda.transform.position.x - transform.position.x ) ) < 2 ) {
+				if ( Mathf.Floor( Mathf.Abs( unaMoneda.transform.position.y - transform.position.y ) ) < 2 ) {
 					((Moneda) unaMoneda.GetComponent(typeof(Moneda))).deboAtraer();
 				}
 			}

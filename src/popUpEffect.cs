@@ -16,13 +16,14 @@ public class popUpEffect : MonoBehaviour {
 	float VELOCIDADCTTE = 80;
 	
 	 /// <summary>
-	 /// Only the start x scale is stored; the final snap sets both x and y to it, so a non-uniform
-	 /// start scale ends uniform.
+	 /// The start scale, which the final snap restores.
 	 /// </summary>
 	 float scaleX;
+	 float scaleY;
 	// Use this for initialization
 	void Start () {
 		scaleX = transform.localScale.x;
+		scaleY = transform.localScale.y;
 		timeComienzo = Time.time;
 	}
 	
@@ -46,7 +47,7 @@ public class popUpEffect : MonoBehaviour {
 					termine = true;
 					Vector3 escala = transform.localScale;
 					escala.x = scaleX;
-					escala.y = scaleX;
+					escala.y = scaleY;
 					transform.localScale = escala;
 				}
 			}

@@ -68,7 +68,6 @@ public static class Program {
 		
 		personaje = Nuevo("personaje", 0, -2, 0.5f, 0.6f);
 		camara = Nuevo("camara", 0, 0);
-		camara.AddComponent<Camera>();
 		camara.AddComponent<AudioSource>().clip = new AudioClip { name = "musica" };
 		camara.AddComponent<cameraFollow>().personaje = personaje;
 		GameObject front = Nuevo("camaraFront", 0, 0);

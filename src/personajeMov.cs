@@ -141,10 +141,9 @@ public class personajeMov : MonoBehaviour
                         {
                             direction = DERECHA;
                             float x = transform.localScale.x * -1;
-                            Vector3 lhs_1 = transform.localScale;
-							float newScaleX;
-							lhs_1.x = newScaleX= x;
-							transform.localScale = lhs_1;
+                            Vector3 escalaX = transform.localScale;
+							escalaX.x = x;
+							transform.localScale = escalaX;
                             
                         }
                         // Turning drops any opposite speed to zero first, so reversal is immediate
@@ -167,10 +166,9 @@ public class personajeMov : MonoBehaviour
                             {
                                 direction = IZQUIERDA;
                                 float x = transform.localScale.x * -1;
-								Vector3 lhs_1 = transform.localScale;
-								float newScaleX;
-								lhs_1.x = newScaleX= x;
-								transform.localScale = lhs_1;
+								Vector3 escalaX = transform.localScale;
+								escalaX.x = x;
+								transform.localScale = escalaX;
                             }
                             if (vXSpeed > 0)
                                 vXSpeed = 0;
@@ -316,29 +314,25 @@ public class personajeMov : MonoBehaviour
 						Destroy( GameObject.Find( "setName(Clone)" ) );
 						StartCoroutine( audioFxJS.PlayMusic("boton") );
 						float x = hit.transform.localScale.x + 0.1f;
-						Vector3 lhs_1 = hit.transform.localScale;
-						float newScaleX;
-						lhs_1.x = newScaleX= x;
-						hit.transform.localScale = lhs_1;
+						Vector3 escalaX = hit.transform.localScale;
+						escalaX.x = x;
+						hit.transform.localScale = escalaX;
 						float y = hit.transform.localScale.y + 0.1f;
-						Vector3 lhs_2 = hit.transform.localScale;
-						float newScaleY;
-						lhs_2.y = newScaleY= y;
-						hit.transform.localScale = lhs_2;
+						Vector3 escalaY = hit.transform.localScale;
+						escalaY.y = y;
+						hit.transform.localScale = escalaY;
 					}else {
 						if ( hit.transform.gameObject.name.Contains( "close" ) ) {
 							onHome();
 							StartCoroutine( audioFxJS.PlayMusic("boton") );
 							float x = hit.transform.localScale.x + 0.1f;
-							Vector3 lhs_1 = hit.transform.localScale;
-							float newScaleX;
-							lhs_1.x = newScaleX = x;
-							hit.transform.localScale = lhs_1 ;
+							Vector3 escalaX = hit.transform.localScale;
+							escalaX.x = x;
+							hit.transform.localScale = escalaX;
 							float y = hit.transform.localScale.y + 0.1f;
-							Vector3 lhs_2 = hit.transform.localScale;
-							float newScaleY;
-							lhs_2.y = newScaleY = y;
-							hit.transform.localScale = lhs_2;
+							Vector3 escalaY = hit.transform.localScale;
+							escalaY.y = y;
+							hit.transform.localScale = escalaY;
 						}
 					}
 				}
@@ -623,7 +617,6 @@ public class personajeMov : MonoBehaviour
 			int miSacio = PlayerPrefs.GetInt( "interstitial" );
 			{
 				int random;
-				random = default(int);
 				if ( miSacio == 0 ) {
 					// Random.Range with int arguments excludes the upper bound, so this gives 0, 1
 					// or 2; the Floor leaves the value unchanged.
@@ -718,9 +711,8 @@ public class personajeMov : MonoBehaviour
 		monedas = GameObject.FindGameObjectsWithTag("moneda");
 		GameObject unaMoneda ;
 		int num = 0;
-		GameObject[] listaMonedas = monedas;
-		for (int total = listaMonedas.Length; num<total; num ++){
-			unaMoneda = listaMonedas[((int) num)];
+		for (int total = monedas.Length; num<total; num ++){
+			unaMoneda = monedas[num];
 			// Only coins less than 2 units away on both axes, on either side, are pulled.
 			if ( Mathf.Floor( Mathf.Abs( unaMoneda.transform.position.x - transform.position.x ) ) < 2 ) {
 				if ( Mathf.Floor( Mathf.Abs( unaMoneda.transform.position.y - transform.position.y ) ) < 2 ) {
@@ -788,23 +780,11 @@ public class personajeMov : MonoBehaviour
 				// trails below the body.
 				fuego = ((GameObject) (Object.Instantiate( Resources.Load( "fuego2" ) )));
 				fuego.transform.parent = transform;
-				float x;
-				float fuegoX;
-				x = fuegoX = -0.1f;
-				Vector3 fuegoPos;
-				Vector3 mierda ;
-				fuegoPos=mierda = fuego.transform.localPosition;
-				float mierda2;
-				fuegoPos.x= mierda2 = x;
+				Vector3 fuegoPos = fuego.transform.localPosition;
+				fuegoPos.x = -0.1f;
 				fuego.transform.localPosition = fuegoPos;
-				float y;
-				float fuegoY;
-				y = fuegoY = -0.38f;
-				Vector3 fuegoPos2;
-				Vector3 mia2;
-				fuegoPos2=mia2  = fuego.transform.localPosition;
-				float mia1;
-				fuegoPos2.y = mia1 = y;
+				Vector3 fuegoPos2 = fuego.transform.localPosition;
+				fuegoPos2.y = -0.38f;
 				fuego.transform.localPosition = fuegoPos2;
 				powerIman.active = false;
 				powerCohete.active = true;

@@ -104,7 +104,7 @@ public class personajeMov : MonoBehaviour
 				vYSpeed = SALTOY;
 				comenzar = true;
 				if ( PlayerPrefs.GetInt("sound")==1 ) {
-					((AudioSource) camara.GetComponent(typeof(AudioSource))).Play();
+					camara.GetComponent<AudioSource>().Play();
 				}
 			}
 		}
@@ -261,7 +261,7 @@ public class personajeMov : MonoBehaviour
                         {
                             powerCohete.active = false;
                             miSprite.sprite = spriteDos;
-                            (camara.GetComponent(typeof(cameraFollow)) as cameraFollow).esComun = true;
+                            camara.GetComponent<cameraFollow>().esComun = true;
                             Destroy(fuego);
                         }
                     }
@@ -554,7 +554,7 @@ public class personajeMov : MonoBehaviour
 		// freezes movement through espera; any later game over goes straight to terminarJuego.
 		if ( PlayerPrefs.GetInt( "miroVideo" )==0 ) {
 			Debug.Log( "GAME OVER..LLAMANDO A VIDEO" );
-			((myChartboost) GameObject.Find("myChartBoost").GetComponent(typeof(myChartboost))).publicarVideo();
+			GameObject.Find("myChartBoost").GetComponent<myChartboost>().publicarVideo();
 			PlayerPrefs.SetInt("miroVideo",1);
 			espera = true;
 		}else {
@@ -619,13 +619,13 @@ public class personajeMov : MonoBehaviour
 				int random;
 				if ( miSacio == 0 ) {
 					// Random.Range with int arguments excludes the upper bound, so this gives 0, 1
-					// or 2; the Floor leaves the value unchanged.
-					random = ((int) (Mathf.Floor( Random.Range( 0, 3 ) )));
+					// or 2.
+					random = Random.Range( 0, 3 );
 					PlayerPrefs.SetInt("interstitial",1);
 					Debug.Log( "randomPref " + miSacio + " random " + random + " interstitial " + PlayerPrefs.GetInt( "interstitial" ) );
 				}else {
 					if ( miSacio == 1 ) {
-						random = ((int) (Mathf.Floor( Random.Range( 0, 2 ) )));
+						random = Random.Range( 0, 2 );
 						PlayerPrefs.SetInt("interstitial",2);
 						Debug.Log( "randomPref " + miSacio + " random " + random + " interstitial " + PlayerPrefs.GetInt( "interstitial" ) );
 					}else {
@@ -658,7 +658,7 @@ public class personajeMov : MonoBehaviour
 				// instead.
 				if ( string.IsNullOrEmpty( stringURL ) ) {
 					Debug.Log( "call_____ chartboost" );
-					((myChartboost) GameObject.Find("myChartBoost").GetComponent(typeof(myChartboost))).publicarIntertitial();
+					GameObject.Find("myChartBoost").GetComponent<myChartboost>().publicarIntertitial();
 				}else {
 					StartCoroutine( cargarBannerNuestro() );
 				}
@@ -693,9 +693,9 @@ public class personajeMov : MonoBehaviour
 			t_load.LoadImageIntoTexture( miTexture );
 			Rect region = new Rect(0, 0, 480, 800);
 			Sprite  sprite = Sprite.Create( miTexture, region, new Vector2(0.5F, 0.5F) );
-			GameObject interstitial = ((GameObject) (Object.Instantiate( Resources.Load( "bannerInterstitial" ) )));
-			((SpriteRenderer) interstitial.GetComponent(typeof(SpriteRenderer))).sprite = sprite;
-			((bannerNuestro) interstitial.GetComponent(typeof(bannerNuestro))).destino = stringURL;
+			GameObject interstitial = (GameObject) Object.Instantiate( Resources.Load( "bannerInterstitial" ) );
+			interstitial.GetComponent<SpriteRenderer>().sprite = sprite;
+			interstitial.GetComponent<bannerNuestro>().destino = stringURL;
 		}
 	}
 
@@ -716,7 +716,7 @@ public class personajeMov : MonoBehaviour
 			// Only coins less than 2 units away on both axes, on either side, are pulled.
 			if ( Mathf.Floor( Mathf.Abs( unaMoneda.transform.position.x - transform.position.x ) ) < 2 ) {
 				if ( Mathf.Floor( Mathf.Abs( unaMoneda.transform.position.y - transform.position.y ) ) < 2 ) {
-					((Moneda) unaMoneda.GetComponent(typeof(Moneda))).deboAtraer();
+					unaMoneda.GetComponent<Moneda>().deboAtraer();
 				}
 			}
 		}
@@ -726,7 +726,7 @@ public class personajeMov : MonoBehaviour
 	{
 		// Platforms only bounce when the rocket is off and the game has begun; other triggers are
 		// checked only for the trampoline name.
-		if (((GameObject) other.gameObject).tag=="plataforma" && powerCohete.active == false && comenzar == true) {
+		if (other.gameObject.tag=="plataforma" && powerCohete.active == false && comenzar == true) {
 			if ( other.transform.position.y < transform.position.y ) {
 				if ( vYSpeed < SALTOY ) {
 					StartCoroutine( audioFxJS.PlayMusic("salto") );
@@ -746,7 +746,7 @@ public class personajeMov : MonoBehaviour
 			}
 			// Breakable platforms are hidden after the 0.4 s delay, so the bounce still happens on
 			// them.
-			if ( ((plataforma) other.gameObject.GetComponent(typeof(plataforma))).esRota ) {
+			if ( other.gameObject.GetComponent<plataforma>().esRota ) {
 				other.gameObject.active = false;
 			}
 		}else {
@@ -761,7 +761,7 @@ public class personajeMov : MonoBehaviour
 	{
 		vYSpeed = SALTOY + 7;
 		miSprite.sprite = spriteResorte;
-		((plataformaScheduler) GameObject.Find("plataformaScheduler").GetComponent(typeof(plataformaScheduler))).eliminarResortesYPowerUps("resorte");
+		GameObject.Find("plataformaScheduler").GetComponent<plataformaScheduler>().eliminarResortesYPowerUps("resorte");
 		StartCoroutine( audioFxJS.PlayMusic("resorte") );
 	} 
 	
@@ -778,7 +778,7 @@ public class personajeMov : MonoBehaviour
 			if ( str == "cohete" ) {
 				// The flame is parented to the player and placed at local (-0.1, -0.38) so it
 				// trails below the body.
-				fuego = ((GameObject) (Object.Instantiate( Resources.Load( "fuego2" ) )));
+				fuego = (GameObject) Object.Instantiate( Resources.Load( "fuego2" ) );
 				fuego.transform.parent = transform;
 				Vector3 fuegoPos = fuego.transform.localPosition;
 				fuegoPos.x = -0.1f;
@@ -791,7 +791,7 @@ public class personajeMov : MonoBehaviour
 				timerPowerUp = Time.time;
 				vYSpeed = SALTOY;
 				miSprite.sprite = spriteCohete;
-				(camara.GetComponent(typeof(cameraFollow)) as cameraFollow).esComun = false;
+				camara.GetComponent<cameraFollow>().esComun = false;
 				StartCoroutine( audioFxJS.PlayMusic("powerUp") );
 				// The rocket sound starts 0.2 s after the pickup sound so the two don't overlap.
 				yield return new WaitForSeconds( 0.2f );

@@ -95,18 +95,14 @@ public class personajeMov : MonoBehaviour
     }
 	
 	public virtual IEnumerator setearComienzo (  ) {
-		{
-			StartCoroutine( audioFxJS.PlayMusic("comienzo") );
-			yield return new WaitForSeconds( 1.5f );
-			{
-				miSprite.sprite = spriteDos;
-				miSprite.sprite = spriteUno;
-				vYSpeed = SALTOY;
-				comenzar = true;
-				if ( PlayerPrefs.GetInt("sound")==1 ) {
-					camara.GetComponent<AudioSource>().Play();
-				}
-			}
+		StartCoroutine( audioFxJS.PlayMusic("comienzo") );
+		yield return new WaitForSeconds( 1.5f );
+		miSprite.sprite = spriteDos;
+		miSprite.sprite = spriteUno;
+		vYSpeed = SALTOY;
+		comenzar = true;
+		if ( PlayerPrefs.GetInt("sound")==1 ) {
+			camara.GetComponent<AudioSource>().Play();
 		}
 	}
 	
@@ -610,36 +606,32 @@ public class personajeMov : MonoBehaviour
 	/// </summary>
 	public virtual int randomIntersitial (  )
 	{
-		{
-			if ( PlayerPrefs.HasKey( "interstitial" ) == false ) {
-				PlayerPrefs.SetInt("interstitial",0);
-			}
-			int miSacio = PlayerPrefs.GetInt( "interstitial" );
-			{
-				int random;
-				if ( miSacio == 0 ) {
-					// Random.Range with int arguments excludes the upper bound, so this gives 0, 1
-					// or 2.
-					random = Random.Range( 0, 3 );
-					PlayerPrefs.SetInt("interstitial",1);
-					Debug.Log( "randomPref " + miSacio + " random " + random + " interstitial " + PlayerPrefs.GetInt( "interstitial" ) );
-				}else {
-					if ( miSacio == 1 ) {
-						random = Random.Range( 0, 2 );
-						PlayerPrefs.SetInt("interstitial",2);
-						Debug.Log( "randomPref " + miSacio + " random " + random + " interstitial " + PlayerPrefs.GetInt( "interstitial" ) );
-					}else {
-						random = 0;
-						Debug.Log( "randomPref " + miSacio + " random " + random );
-					}
-				}
-				if ( random == 0 ) {
-					PlayerPrefs.SetInt("interstitial",0);
-					Debug.Log( "se setea 0 en interstitial" );
-				}
-				return random;
+		if ( PlayerPrefs.HasKey( "interstitial" ) == false ) {
+			PlayerPrefs.SetInt("interstitial",0);
+		}
+		int miSacio = PlayerPrefs.GetInt( "interstitial" );
+		int random;
+		if ( miSacio == 0 ) {
+			// Random.Range with int arguments excludes the upper bound, so this gives 0, 1
+			// or 2.
+			random = Random.Range( 0, 3 );
+			PlayerPrefs.SetInt("interstitial",1);
+			Debug.Log( "randomPref " + miSacio + " random " + random + " interstitial " + PlayerPrefs.GetInt( "interstitial" ) );
+		}else {
+			if ( miSacio == 1 ) {
+				random = Random.Range( 0, 2 );
+				PlayerPrefs.SetInt("interstitial",2);
+				Debug.Log( "randomPref " + miSacio + " random " + random + " interstitial " + PlayerPrefs.GetInt( "interstitial" ) );
+			}else {
+				random = 0;
+				Debug.Log( "randomPref " + miSacio + " random " + random );
 			}
 		}
+		if ( random == 0 ) {
+			PlayerPrefs.SetInt("interstitial",0);
+			Debug.Log( "se setea 0 en interstitial" );
+		}
+		return random;
 	}
 	
 	public virtual IEnumerator cargaDeBanner (  ) {

@@ -124,9 +124,9 @@ public class plataformaScheduler : MonoBehaviour {
 	public void eliminarResortesYPowerUps(string tipoObjeto)// tipo objeto es "resorte" "cohete" "iman"
 	{
 		GameObject[] objetos = GameObject.FindGameObjectsWithTag("objetos");
-		foreach(GameObject ua in objetos)
+		foreach(GameObject unObjeto in objetos)
 		{
-				Destroy(ua);
+				Destroy(unObjeto);
 		}
 		creacionDeObjetos =false;
 		timerObjetos = Time.time;

@@ -612,8 +612,7 @@ public class personajeMov : MonoBehaviour
 		int miSacio = PlayerPrefs.GetInt( "interstitial" );
 		int random;
 		if ( miSacio == 0 ) {
-			// Random.Range with int arguments excludes the upper bound, so this gives 0, 1
-			// or 2.
+			// Random.Range with int arguments excludes the upper bound, so this gives 0, 1 or 2.
 			random = Random.Range( 0, 3 );
 			PlayerPrefs.SetInt("interstitial",1);
 			Debug.Log( "randomPref " + miSacio + " random " + random + " interstitial " + PlayerPrefs.GetInt( "interstitial" ) );

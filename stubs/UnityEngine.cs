@@ -70,9 +70,8 @@ namespace UnityEngine
 			get => activeSelf && (transform.parent == null || transform.parent.gameObject.active);
 			set => activeSelf = value;
 		}
-		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-		public T GetComponent<T>() => (T) (object) GetComponent(typeof(T));
+		public T GetComponent<T>() => (T) (object) components.FirstOrDefault(c => c is T);
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T component = new T { gameObject = this };

@@ -701,9 +701,9 @@ public class personajeMov : MonoBehaviour
 		GameObject[] monedas ;
 		monedas = GameObject.FindGameObjectsWithTag("moneda");
 		GameObject unaMoneda ;
-		int num = 0;
-		for (int total = monedas.Length; num<total; num ++){
-			unaMoneda = monedas[num];
+		int indice = 0;
+		for (int total = monedas.Length; indice<total; indice ++){
+			unaMoneda = monedas[indice];
 			// Only coins less than 2 units away on both axes, on either side, are pulled.
 			if ( Mathf.Floor( Mathf.Abs( unaMoneda.transform.position.x - transform.position.x ) ) < 2 ) {
 				if ( Mathf.Floor( Mathf.Abs( unaMoneda.transform.position.y - transform.position.y ) ) < 2 ) {

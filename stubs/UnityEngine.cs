@@ -71,7 +71,7 @@ namespace UnityEngine
 			set => activeSelf = value;
 		}
 		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-		public T GetComponent<T>() => (T) (object) components.FirstOrDefault(c => c is T);
+		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T component = new T { gameObject = this };
